@@ -446,7 +446,7 @@ namespace bmp2ascii {
 
 
                 //保存画像の保存先及び保存テキストの保存先を決定
-                string imageSavePath = saveDirectory + "\\BMP2ASCII_Image";
+                string imageSavePath = Path.Combine(saveDirectory, "BMP2ASCII_Image");
                 if (makeImage == true) {
                     try {
                         if (makeImage == true) {
@@ -459,7 +459,7 @@ namespace bmp2ascii {
                         break;
                     }
                 }
-                string textSavePath = saveDirectory + "\\BMP2ASCII_Text";
+                string textSavePath = Path.Combine(saveDirectory, "BMP2ASCII_Text");
                 if (makeText == true) {
                     try {
                         if (makeText == true) {
@@ -473,8 +473,8 @@ namespace bmp2ascii {
                 }
 
                 //保存画像。保存テキストのフルパスを決定
-                string imageSaveFullPath = imageSavePath + "\\" + imageFileName;
-                string textSaveFullPath = textSavePath + "\\" + textFileName;
+                string imageSaveFullPath = Path.Combine(imageSavePath, imageFileName);
+                string textSaveFullPath = Path.Combine(textSavePath, textFileName);
 
 
 
