@@ -40,8 +40,12 @@ namespace bmp2ascii {
             Font font = new Font("ＭＳ ゴシック", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));//ダイアログのラベルと同じフォント
             Gray[] grays = new Gray[chars.Length];
             for (int n = 0; n < chars.Length; n++) {
-                //大きめのBitmapに描いて、文字の右端と下端を調べる
-                Bitmap wide = drawChar(chars[n], font, 24, 0, 0);
+                //大きめのBitmapに白地に黒で描いて、文字の右端と下端を調べる
+                Bitmap wide = new Bitmap(24, 24);
+                using (Graphics g = Graphics.FromImage(wide)) {
+                    g.Clear(Color.White);
+                    g.DrawString(chars[n].ToString(), font, Brushes.Black, 0, 0);
+                }
                 int right = 0;
                 int bottom = 0;
                 for (int x = 0; x < 24; x++) {
@@ -52,27 +56,15 @@ namespace bmp2ascii {
                         }
                     }
                 }
-                wide.Dispose();
-                //12×12からはみ出す分だけ左上へずらして描く
-                Bitmap bm = drawChar(chars[n], font, 12, Math.Max(0, right - 11), Math.Max(0, bottom - 11));
+                //12×12からはみ出す分だけ右下へずらして切り出す
+                Bitmap bm = wide.Clone(new Rectangle(Math.Max(0, right - 11), Math.Max(0, bottom - 11), 12, 12), wide.PixelFormat);
                 grays[n] = new Gray(12, 12);
                 grays[n].setBMP(bm);
                 bm.Dispose();
+                wide.Dispose();
             }
             font.Dispose();
             return grays;
-        }
-
-        /// <summary>
-        /// 文字chを白地に黒で、(-dx,-dy)を起点としてsize×sizeのBitmapに描く
-        /// </summary>
-        private static Bitmap drawChar(char ch, Font font, int size, int dx, int dy) {
-            Bitmap bm = new Bitmap(size, size);
-            using (Graphics g = Graphics.FromImage(bm)) {
-                g.Clear(Color.White);
-                g.DrawString(ch.ToString(), font, Brushes.Black, -dx, -dy);
-            }
-            return bm;
         }
 
         /// <summary>
