@@ -118,7 +118,7 @@ namespace bmp2ascii {
                 for (int y = 0; y < this.height; y++) {//縦方向へ　画像主導
                     int posi = x * 4 + bd.Stride * y;//32bitはbit数が多いのでその分bit数を掛けて計算している
                     ptr[posi + 2] = ptr[posi + 1] = ptr[posi] = (byte)(this.gray[x, y] * 255);//RGBそれぞれにGray値から変換した画像値を代入
-                    ptr[posi + 3] = (byte)(255 - (int)this.gray[x, y] * 255);//それぞれに255－GRay値から変換した画像値を代入
+                    ptr[posi + 3] = (byte)(255 - (int)(this.gray[x, y] * 255));//それぞれに255－GRay値から変換した画像値を代入
                 }
             }
             bmp.UnlockBits(bd);
@@ -444,7 +444,7 @@ namespace bmp2ascii {
         /// </summary>
         /// <returns></returns>
         public int mean256() {
-            int am = 0;
+            long am = 0;
             for (int x = 0; x < this.width; x++) {//画像主導
                 for (int y = 0; y < this.height; y++) {//画像主導
                     // Each pixel is truncated to 0 to 255 before summing, and the result is an
@@ -452,7 +452,7 @@ namespace bmp2ascii {
                     am += (int)(this.gray[x, y] * 255);
                 }
             }
-            return am / (this.width * this.height);
+            return (int)(am / (this.width * this.height));
         }
         
         /// <summary>

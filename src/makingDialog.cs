@@ -495,6 +495,7 @@ namespace bmp2ascii {
                 //アスキー画像のサイズを決定する（ピクセル単位ではなく、ブロック単位でのピクセルサイズです）
                 int gridXLength = (int)(bm.Width / 12);
                 int gridYLength = (int)(bm.Height / 12);
+                bm.Dispose();//読み込んだ画像はGrayに変換済みなので解放する
 
                 Gray newGr = new Gray(gridXLength * 12, gridYLength * 12);//アスキー化されたGrayを作る（初めは空）
                 string newText = "";//アスキー化された文章を作る（初めは空）
@@ -537,10 +538,10 @@ namespace bmp2ascii {
                 if (makeImage == true) {
                     try {
                         if (imTyp == ImageTyp.BMP) {
-                            newGr.getBMP().Save(imageSaveFullPath, ImageFormat.Bmp);
+                            using (Bitmap outBm = newGr.getBMP()) { outBm.Save(imageSaveFullPath, ImageFormat.Bmp); }
                         }
                         if (imTyp == ImageTyp.PNG) {
-                            newGr.getBMP().Save(imageSaveFullPath, ImageFormat.Png);
+                            using (Bitmap outBm = newGr.getBMP()) { outBm.Save(imageSaveFullPath, ImageFormat.Png); }
                         }
                     }
                     catch {
