@@ -359,8 +359,8 @@ namespace bmp2ascii {
         /// </summary>
         private void startThread() {
             this.thread = new Thread(new ThreadStart(this.run));
+            this.thState = ThreadTstate.RUN;//スレッドが先に終わってFINISHを書いても上書きしないよう、開始前にRUNにする
             this.thread.Start();
-            this.thState = ThreadTstate.RUN;
         }
 
         /// <summary>
